@@ -4,7 +4,7 @@ using DataType;
 
 namespace SystemAPI
 {
-  class Function
+  public class Function
   {
     /* Interface Info Function */
     [DllImport("SystemCE.dll")]
@@ -288,11 +288,11 @@ namespace SystemAPI
 
     /* ABK settings Function */
     [DllImport("SystemCE.dll")]
-    public static extern int GetButtonAssignment(int ButtonID, ref int pKeyCode, char[] pProgram);
+    public static extern int GetButtonAssignment(int ButtonID, ref int pKeyCode, [Out] char[] pProgram);
     [DllImport("SystemCE.dll")]
     public static extern int SetButtonAssignment(int ButtonID, int KeyCode, char[] pProgram);
     [DllImport("SystemCE.dll")]
-    public static extern int GetButtonSettings(int keyCID, int keyMode, ref int keyFlag, ref int keyCode, ref int keyModifier, ref int keyLock, char[] keyExt);
+    public static extern int GetButtonSettings(int keyCID, int keyMode, ref int keyFlag, ref int keyCode, ref int keyModifier, ref int keyLock, [Out] char[] keyExt);
     [DllImport("SystemCE.dll")]
     public static extern int SetButtonSettings(int keyCID, int keyMode, int keyFlag, int keyCode, int keyModifier, int keyLock, char[] keyExt);
   }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace DataType
 {
-    class DataStruct
+    public class DataStruct
     {
         #region CFUtility -------------------
         /// <summary>
