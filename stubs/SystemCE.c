@@ -191,6 +191,14 @@ static int set_flag(int *field, int v)
   return ALLNOERROR;
 }
 
+/* Copies a struct in or out of the device */
+static int copy(void *to, const void *from, size_t size)
+{
+  if (!to || !from) return ERROR_PARAMETER;
+  memcpy(to, from, size);
+  return ALLNOERROR;
+}
+
 /* Copies NUL-ended text into a field of room bytes */
 static int put_text(char *field, size_t room, const char *text, int may_be_empty)
 {
@@ -205,19 +213,15 @@ static int put_text(char *field, size_t room, const char *text, int may_be_empty
 /* Interface Info Function */
 int GetAPIVersion(APIVER *version)
 {
-  static const unsigned char number[5] = { 2, 1, 0, 3, 0 };
-  if (!version) return ERROR_PARAMETER;
-  memcpy(version->apinum, number, 5);
-  return ALLNOERROR;
+  static const APIVER number = { { 2, 1, 0, 3, 0 } };
+  return copy(version, &number, sizeof number);
 }
 
 int GetHALUUID(unsigned char *guid)
 {
   static const unsigned char uuid[16] = { 0x5c, 0xe6, 0x0d, 0x3a, 0x71, 0x2b, 0x4e, 0x19,
                                           0x8f, 0x42, 0x00, 0x1c, 0xce, 0x10, 0x00, 0x01 };
-  if (!guid) return ERROR_PARAMETER;
-  memcpy(guid, uuid, 16);
-  return ALLNOERROR;
+  return copy(guid, uuid, sizeof uuid);
 }
 
 int GetSysDevName(uint16_t *name, unsigned char room)
@@ -239,12 +243,7 @@ int SetSysDevName(const uint16_t *name, unsigned char length)
   return ALLNOERROR;
 }
 
-int GetSysInfo(SYSINFO *info)
-{
-  if (!info) return ERROR_PARAMETER;
-  *info = dev.info;
-  return ALLNOERROR;
-}
+int GetSysInfo(SYSINFO *info) { return copy(info, &dev.info, sizeof dev.info); }
 
 int SetDeviceID(const char *id) { return put_text(dev.info.DevDesc, 16, id, 0); }
 int SetSerialNumber(const char *serial) { return put_text(dev.info.SerialNum, 16, serial, 0); }
@@ -285,12 +284,7 @@ int SetTaskBarAutoHide(unsigned char hide)
 /* LCD Backlight Info Function */
 static int level_ok(unsigned level) { return level >= 1 && level <= 10; }
 
-int GetBacklightCTL(BKLCTL *ctl)
-{
-  if (!ctl) return ERROR_PARAMETER;
-  *ctl = dev.backlight;
-  return ALLNOERROR;
-}
+int GetBacklightCTL(BKLCTL *ctl) { return copy(ctl, &dev.backlight, sizeof dev.backlight); }
 
 int SetBacklightCTL(const BKLCTL *ctl)
 {
@@ -349,12 +343,7 @@ int SetTchLock(unsigned char state) { return set_flag(&dev.touch_lock, state); }
 /* Keypad Function */
 int GetKeypadType(unsigned char *layout) { return get_byte(layout, 2); }
 
-int GetKeypadSensitivity(unsigned *value)
-{
-  if (!value) return ERROR_PARAMETER;
-  *value = dev.keypad_sensitivity;
-  return ALLNOERROR;
-}
+int GetKeypadSensitivity(unsigned *value) { return copy(value, &dev.keypad_sensitivity, sizeof *value); }
 
 int SetKeypadSensitivity(unsigned value)
 {
@@ -385,12 +374,7 @@ int SetVibratorPower(unsigned char state) { return set_flag(&dev.vibrator, state
 int GetWiFiPower(unsigned char *state) { return get_byte(state, dev.wifi_power); }
 int SetWiFiPower(unsigned char state) { return set_flag(&dev.wifi_power, state); }
 
-int GetWlanIpInfo(WLANADPTINFO *info)
-{
-  if (!info) return ERROR_PARAMETER;
-  *info = dev.ip;
-  return ALLNOERROR;
-}
+int GetWlanIpInfo(WLANADPTINFO *info) { return copy(info, &dev.ip, sizeof dev.ip); }
 
 int SetWlanIpInfo(const WLANADPTINFO *info)
 {
@@ -403,9 +387,8 @@ int GetCurrentDomain(void) { return (int)dev.global.regDomain; }
 
 int GetSDKVersion(unsigned *version)
 {
-  if (!version) return ERROR_PARAMETER;
-  *version = SDK_VERSION;
-  return ALLNOERROR;
+  static const unsigned sdk = SDK_VERSION;
+  return copy(version, &sdk, sizeof sdk);
 }
 
 int GetWiFiMac(uint64_t *mac)
@@ -609,33 +592,10 @@ int SetAllConfigs(int number, const SDCConfig *cfg)
   return ALLNOERROR;
 }
 
-int Get3rdPartyConfig(SDC3rdPartyConfig *cfg)
-{
-  if (!cfg) return ERROR_PARAMETER;
-  *cfg = dev.third;
-  return ALLNOERROR;
-}
-
-int Set3rdPartyConfig(const SDC3rdPartyConfig *cfg)
-{
-  if (!cfg) return ERROR_PARAMETER;
-  dev.third = *cfg;
-  return ALLNOERROR;
-}
-
-int GetGlobalSettings(SDCGlobalConfig *cfg)
-{
-  if (!cfg) return ERROR_PARAMETER;
-  *cfg = dev.global;
-  return ALLNOERROR;
-}
-
-int SetGlobalSettings(const SDCGlobalConfig *cfg)
-{
-  if (!cfg) return ERROR_PARAMETER;
-  dev.global = *cfg;
-  return ALLNOERROR;
-}
+int Get3rdPartyConfig(SDC3rdPartyConfig *cfg) { return copy(cfg, &dev.third, sizeof dev.third); }
+int Set3rdPartyConfig(const SDC3rdPartyConfig *cfg) { return copy(&dev.third, cfg, sizeof dev.third); }
+int GetGlobalSettings(SDCGlobalConfig *cfg) { return copy(cfg, &dev.global, sizeof dev.global); }
+int SetGlobalSettings(const SDCGlobalConfig *cfg) { return copy(&dev.global, cfg, sizeof dev.global); }
 
 /* The stand-in keeps every profile in memory: its permanent store is that memory */
 int FlushConfigKeys(int number) { return number >= 0 && number < dev.profiles ? ALLNOERROR : ERROR_PARAMETER; }
@@ -890,45 +850,20 @@ int SetEAPFASTCred(const char *cfg, const char *user, const char *password, cons
   return set_cred(cfg, EAPFAST, user, password, pacFile, pacPassword, NULL, 0);
 }
 
-int SetPEAPGTCCred(const char *cfg, const char *user, const char *password, int certLocation, const char *caCert)
-{
-  return set_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int GetPEAPGTCCred(const char *cfg, char *user, char *password, int *certLocation, char *caCert)
-{
-  return get_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int GetPEAPMSCHAPCred(const char *cfg, char *user, char *password, int *certLocation, char *caCert)
-{
-  return get_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int SetPEAPMSCHAPCred(const char *cfg, const char *user, const char *password, int certLocation, const char *caCert)
-{
-  return set_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int GetEAPTLSCred(const char *cfg, char *user, char *password, int *certLocation, char *caCert)
-{
-  return get_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int SetEAPTLSCred(const char *cfg, const char *user, const char *password, int certLocation, const char *caCert)
-{
-  return set_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int GetEAPTTLSCred(const char *cfg, char *user, char *password, int *certLocation, char *caCert)
-{
-  return get_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
-
-int SetEAPTTLSCred(const char *cfg, const char *user, const char *password, int certLocation, const char *caCert)
-{
-  return set_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation);
-}
+/* PEAP-GTC, PEAP-MSCHAP, EAP-TLS and EAP-TTLS carry the same texts */
+#define CERT_CREDENTIALS(Eap) \
+  int Get##Eap##Cred(const char *cfg, char *user, char *password, int *certLocation, char *caCert) \
+  { \
+    return get_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation); \
+  } \
+  int Set##Eap##Cred(const char *cfg, const char *user, const char *password, int certLocation, const char *caCert) \
+  { \
+    return set_cred(cfg, CERT, user, password, NULL, NULL, caCert, certLocation); \
+  }
+CERT_CREDENTIALS(PEAPGTC)
+CERT_CREDENTIALS(PEAPMSCHAP)
+CERT_CREDENTIALS(EAPTLS)
+CERT_CREDENTIALS(EAPTTLS)
 
 /* Bluetooth Control Function: device handles are places in the inquiry's list, service handles in the
    services found, both from 1 */
