@@ -143,7 +143,7 @@ static struct {
 } dev = {
   .name = { 'S', 'y', 's', 't', 'e', 'm', 'C', 'E' },
   .info = { "HT-CE6", "CFG-STD", "SN0000000001", "", "PCBA00000001", "SystemCE simulated device", "2026-01-01",
-            "Windows CE 6.0", "1.0.0", "1.0.0", "00:1c:ce:20:00:01", "00:1c:ce:10:00:01", "" },
+            "Windows CE 6.0", "1.0.0", "1.0.0", "00:1c:ce:20:00:01", "00:1c:ce:10:00:01", "351234567890123" },
   .backlight = { 30, 5, 60, 5, 1, 1, 1, 1 },
   .backlight_on = 1, .keylight_level = { 5, 5 }, .keypad_sensitivity = 3,
   .ip = { .fUseDHCP = 1 },
