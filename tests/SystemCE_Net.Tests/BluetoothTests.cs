@@ -78,6 +78,8 @@ namespace SystemCE_Net.Tests
       Assert.Equal(0, Function.SetBTConnStatus(Service, 0, device, service));
       Function.GetBTConnStatus(service, ref status);
       Assert.Equal(0, status);
+      Assert.Equal(0, Function.StartUnpairing(device));
+      Assert.Equal(DataStruct.ALLERROR, (uint)Function.SetBTConnStatus(Service, 1, device, service));
     }
 
     [Fact]
