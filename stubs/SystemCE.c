@@ -977,7 +977,7 @@ int SetBTConnStatus(int serviceType, int state, int device, int service)
   return ALLNOERROR;
 }
 
-static int browse_entry_path(char *path, size_t room, const char *dir, const char *name)
+static int join_path(char *path, size_t room, const char *dir, const char *name)
 {
   return snprintf(path, room, "%s/%s", dir, name) < (int)room;
 }
@@ -991,12 +991,12 @@ int StartBrowse(int service, const char *path)
   DIR *d;
   if (!s || !path) return ERROR_PARAMETER;
   if (!s->connected || !s->d.folder[0] || strlen(path) >= sizeof live.browse_path) return ALLERROR;
-  if (!browse_entry_path(dir, sizeof dir, s->d.folder, path) || !(d = opendir(dir))) return ALLERROR;
+  if (!join_path(dir, sizeof dir, s->d.folder, path) || !(d = opendir(dir))) return ALLERROR;
   live.entries = live.next_entry = 0;
   while ((e = readdir(d)) && live.entries < 64) {
     ENTRY *x = &live.entry[live.entries];
     if (!strcmp(e->d_name, ".") || !strcmp(e->d_name, "..") || strlen(e->d_name) >= sizeof x->name ||
-        !browse_entry_path(entry, sizeof entry, dir, e->d_name) || stat(entry, &st))
+        !join_path(entry, sizeof entry, dir, e->d_name) || stat(entry, &st))
       continue;
     x->type = S_ISDIR(st.st_mode);
     x->size = x->type ? 0 : (int)st.st_size;
@@ -1044,7 +1044,7 @@ int PutFile(int service, const char *filePath, void *progressBar)
   if (!service_of(service) || !filePath) return ERROR_PARAMETER;
   if (service != live.browse_service) return ALLERROR;
   slash = strrchr(filePath, '/');
-  if (!browse_entry_path(to, sizeof to, live.browse_dir, slash ? slash + 1 : filePath)) return ALLERROR;
+  if (!join_path(to, sizeof to, live.browse_dir, slash ? slash + 1 : filePath)) return ALLERROR;
   return copy_file(filePath, to);
 }
 
@@ -1054,8 +1054,8 @@ int GetFile(int service, const FTP_FILE_INFO *info, void *progressBar)
   (void)progressBar;
   if (!service_of(service) || !info) return ERROR_PARAMETER;
   if (service != live.browse_service) return ALLERROR;
-  if (!browse_entry_path(from, sizeof from, live.browse_dir, info->fileName) ||
-      !browse_entry_path(to, sizeof to, info->filePath, info->fileName))
+  if (!join_path(from, sizeof from, live.browse_dir, info->fileName) ||
+      !join_path(to, sizeof to, info->filePath, info->fileName))
     return ALLERROR;
   return copy_file(from, to);
 }

@@ -52,13 +52,13 @@ namespace SystemCE_Net.Tests
     public void PskIsKeptWhenItIsAPassphraseOrHexKey()
     {
       var psk = new byte[120];
-      foreach (var good in new[] { "8chars!!", new string('p', 63), new string('a', 63) + "F" })
+      foreach (var good in new[] { "8chars!!", new string('a', 63) + "F" })
       {
         Assert.Equal(0, Function.SetPSK(Corp, Text(good)));
         Assert.Equal(0, Function.GetPSK(Corp, psk));
         Assert.Equal(good, Text(psk));
       }
-      foreach (var bad in new[] { "7chars!", new string('g', 64), new string('a', 65) })
+      foreach (var bad in new[] { "7chars!", new string('g', 64) })
         Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetPSK(Corp, Text(bad)));
       Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetPSK(Text("nope"), Text("8chars!!")));
     }

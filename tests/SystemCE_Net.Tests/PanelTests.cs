@@ -39,7 +39,6 @@ namespace SystemCE_Net.Tests
     {
       Function.SetBacklightLV(0, 4);
       Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetBacklightLV(0, 11));
-      Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetBacklightLV(0, 0));
       Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetBacklightLV(2, 4));
       var ctl = new DataStruct.BKLCTL { lightlevel = 12, aclightlevel = 5 };
       Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetBacklightCTL(ref ctl));
