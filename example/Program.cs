@@ -5,9 +5,9 @@ using System.Text;
 using DataType;
 using SystemAPI;
 
-string name = new string('\0', 32);
+var name = new StringBuilder(32);
 Function.GetSysDevName(name, 32);
-Console.WriteLine("Device name: " + name.TrimEnd('\0'));
+Console.WriteLine("Device name: " + name);
 
 var info = new DataStruct.SYSINFO();
 Function.GetSysInfo(ref info);

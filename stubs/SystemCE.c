@@ -31,6 +31,7 @@ typedef struct {
 } BKLCTL;
 typedef struct { unsigned fUseDHCP, IPAddr, SubnetMask, Gateway, DNSAddr, DNSAltAddr, WINSAddr, WINSAltAddr; } WLANADPTINFO;
 typedef struct { unsigned size; unsigned char buffer[120]; unsigned offset; } CRYPT;
+#pragma pack(push, 1) /* the WiFi settings are byte-packed */
 typedef struct {
   char configName[33], SSID[33], clientName[17];
   int txPower; unsigned authType; int eapType; unsigned powerSave, wepType; int bitRate; unsigned radioMode;
@@ -47,6 +48,7 @@ typedef struct {
   unsigned bLRS, avgWindow, probeDelay, polledIRQ, keepAlive, trayIcon, aggScanTimer, authTimeout, autoProfile;
   unsigned Reserved0[6], txMaxA, adminFiles, DFSchannels, interferenceMode, authServerType, Reserved1[4];
 } SDCGlobalConfig;
+#pragma pack(pop)
 typedef struct {
   unsigned numConfigs; SDCConfig configs[MAX_CONFIGS]; SDC3rdPartyConfig configThirdParty; SDCGlobalConfig configGlobal;
 } SDC_ALL;
@@ -67,7 +69,7 @@ typedef struct { int fileType; char filePath[1024], fileName[200]; int fileSize;
 
 #define SIZE_IS(T, n) typedef char T##_size_is_##n[sizeof(T) == (n) ? 1 : -1]
 SIZE_IS(SYSINFO, 320); SIZE_IS(BSSIDINFO, 68); SIZE_IS(CF10G_STATUS, 164); SIZE_IS(CONFIG_FILE_INFO, 12);
-SIZE_IS(SDCConfig, 624); SIZE_IS(SDC3rdPartyConfig, 36); SIZE_IS(SDCGlobalConfig, 396); SIZE_IS(SDC_ALL, 12916);
+SIZE_IS(SDCConfig, 623); SIZE_IS(SDC3rdPartyConfig, 33); SIZE_IS(SDCGlobalConfig, 393); SIZE_IS(SDC_ALL, 12892);
 SIZE_IS(SDC_ALL_INTPTR, 32); SIZE_IS(FTP_FILE_INFO, 1232);
 
 /* The surroundings: access points, Bluetooth devices and the sensor's reading, from SYSTEMCE_WORLD */

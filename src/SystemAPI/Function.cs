@@ -12,7 +12,7 @@ namespace SystemAPI
     [DllImport("SystemCE.dll")]
     public static extern int GetHALUUID(ref Guid lpGuid);
     [DllImport("SystemCE.dll")]
-    public static extern int GetSysDevName([MarshalAs(UnmanagedType.LPWStr)] string pdevname, byte namesize);
+    public static extern int GetSysDevName([MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder pdevname, byte namesize);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
     public static extern int SetSysDevName([MarshalAs(UnmanagedType.LPWStr)] string pdevname, byte namesize);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]

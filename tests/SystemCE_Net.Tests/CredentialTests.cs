@@ -160,7 +160,7 @@ namespace SystemCE_Net.Tests
       var all = new byte[Marshal.SizeOf<DataStruct.SDC_ALL>()];
       all[0] = 1;
       Config("Corp", "corp").CopyTo(all, 4);
-      all[^1] = 7;
+      all[^3] = 7;
       var path = Path.GetTempFileName();
       Assert.Equal(0, Function.exportSettings_summit(Text(path), all));
       var read = new byte[all.Length];

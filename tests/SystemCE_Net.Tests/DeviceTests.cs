@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using DataType;
 using SystemAPI;
 using Xunit;
@@ -20,9 +21,9 @@ namespace SystemCE_Net.Tests
       Assert.NotEqual(Guid.Empty, uuid);
 
       Assert.Equal(0, Function.SetSysDevName("Picker-7", 8));
-      string name = new string('\0', 32);
+      var name = new StringBuilder(32);
       Assert.Equal(0, Function.GetSysDevName(name, 32));
-      Assert.Equal("Picker-7", name.TrimEnd('\0'));
+      Assert.Equal("Picker-7", name.ToString());
 
       var info = new DataStruct.SYSINFO();
       Assert.Equal(0, Function.GetSysInfo(ref info));
@@ -38,11 +39,10 @@ namespace SystemCE_Net.Tests
       Assert.Equal(0, Function.SetSysDevName("Dock", 4));
       Assert.Equal(DataStruct.ERROR_PARAMETER, Function.SetSysDevName("", 0));
       Assert.Equal(DataStruct.ERROR_NOSPACE, Function.SetSysDevName(new string('n', 32), 32));
-      string room = new string('\0', 4);
-      Assert.Equal(DataStruct.ERROR_NOSPACE, Function.GetSysDevName(room, 4));
-      string name = new string('\0', 31);
+      Assert.Equal(DataStruct.ERROR_NOSPACE, Function.GetSysDevName(new StringBuilder(4), 4));
+      var name = new StringBuilder(31);
       Assert.Equal(0, Function.GetSysDevName(name, 31));
-      Assert.Equal("Dock", name.TrimEnd('\0'));
+      Assert.Equal("Dock", name.ToString());
     }
 
     [Fact]
