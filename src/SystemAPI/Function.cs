@@ -124,9 +124,9 @@ namespace SystemAPI
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
     public static extern int GetWiFiBSSIDList(Byte[] buffer);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
-    public static extern int ActivateConfig(Byte[] namne);
+    public static extern int ActivateConfig(Byte[] name);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
-    public static extern int GetCurrentConfig(ref int num, Byte[] namne);
+    public static extern int GetCurrentConfig(ref int num, Byte[] name);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
     public static extern int GetNumConfigs(ref int num);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
@@ -236,7 +236,7 @@ namespace SystemAPI
     [DllImport("SystemCE.dll")]
     public static extern int SetBTConnStatus(int serviceType, int onOff, int devInfo, int serviceInfo);
     [DllImport("SystemCE.dll")]
-    public static extern int StartBrowse(int serviceInfo, Byte[] argetPath);
+    public static extern int StartBrowse(int serviceInfo, Byte[] targetPath);
     [DllImport("SystemCE.dll", CharSet = CharSet.Auto)]
     public static extern int GetNextFile(int serviceInfo, ref DataStruct.FTP_FILE_INFO fileInfo);
     [DllImport("SystemCE.dll")]
