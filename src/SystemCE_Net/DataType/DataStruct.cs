@@ -463,7 +463,7 @@ namespace DataType
             public  uint txTestTimeout;
             public  uint WMEenabled;
             public  uint CCXfeatures;
-            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (65))]
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 65)]
             public byte[] certPath;
             public  CRYPT adminPassword;
             public  uint bLRS;
